@@ -1,0 +1,13 @@
+using System.IO.Compression;
+using System.Timers;
+
+namespace SolnoLin
+{
+    internal class ChannelDataXML
+    {
+        public ChannelDataXML()
+        {
+            
+        }
+    }
+}
