@@ -61,6 +61,10 @@ namespace SolnoLin
         /// For Default ProgramNumber 
         /// </summary>
         public static int CONST_PROGRAMNO = 1;
+        /// <summary>
+        /// For joining major and minor into a channel number, such as 7-2
+        /// </summary>
+        public static string CONST_HYPHEN = "-";
 
         /// <summary>
         /// For Main EPG File Name 

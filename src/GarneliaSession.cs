@@ -225,7 +225,7 @@ namespace SolnoLin
             get { return _todaydata; }
             set { _todaydata = value; }
         }
-        public static List<SolnoLin.Authenticate> listAuthenticate
+        public static List<Authenticate> listAuthenticate
         {
             get
             {
@@ -236,7 +236,7 @@ namespace SolnoLin
                 _listAuthenticate = value;
             }
         }
-        public static List<SolnoLin.GenerInfo> listGenerInfo
+        public static List<GenerInfo> listGenerInfo
         {
             get
             {
@@ -247,7 +247,7 @@ namespace SolnoLin
                 _listGenerInfo = value;
             }
         }
-        public static List<SolnoLin.Headend> listHeadend
+        public static List<Headend> listHeadend
         {
             get
             {
@@ -258,7 +258,7 @@ namespace SolnoLin
                 _listHeadend = value;
             }
         }
-        public static List<SolnoLin.Headend_Country> listHeadend_Country
+        public static List<Headend_Country> listHeadend_Country
         {
             get
             {
@@ -269,7 +269,7 @@ namespace SolnoLin
                 _listHeadend_Country = value;
             }
         }
-        public static List<SolnoLin.rep_GenerInfo> lstRep_Gener
+        public static List<rep_GenerInfo> lstRep_Gener
         {
             get { return _lstRep_Gener; }
             set { _lstRep_Gener = value; }
