@@ -39,9 +39,9 @@ namespace SolnoLin
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
 
-                // Deserialize<object> gives nested Dictionary<string, object> for JSON objects and
+                // DeserializeObject gives nested Dictionary<string, object> for JSON objects and
                 // object[] for JSON arrays, and every cast below relies on that shape.
-                var oObject_X = oSerializer.Deserialize<object>(sJsonHeadend);
+                var oObject_X = oSerializer.DeserializeObject(sJsonHeadend);
 
 ///***********************  oObjectRow ***********************************
 
@@ -211,7 +211,7 @@ namespace SolnoLin
 
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
-                var oObject_X = oSerializer.Deserialize<object>(sJson);
+                var oObject_X = oSerializer.DeserializeObject(sJson);
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::Today_JSON()::Invalid object x.");
                 // The list is reset after a successful deserialize, so a null parse result leaves
@@ -309,7 +309,7 @@ namespace SolnoLin
                 
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
-                var oObject_X = oSerializer.Deserialize<object>(sJson);
+                var oObject_X = oSerializer.DeserializeObject(sJson);
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::GenerLog_JSON()::Invalid object x.");
 
@@ -446,7 +446,7 @@ namespace SolnoLin
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
 
-                var oObject_X = oSerializer.Deserialize<object>(sJson);
+                var oObject_X = oSerializer.DeserializeObject(sJson);
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::Headend_country_JSON()::Invalid object x.");
                 JSonParserCollection.listHeadend_Country = new List<Headend_Country>();
@@ -580,7 +580,7 @@ namespace SolnoLin
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
 
-                var oObject_X = oSerializer.Deserialize<object>(sJson);
+                var oObject_X = oSerializer.DeserializeObject(sJson);
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object x. ");
                 
@@ -680,7 +680,7 @@ namespace SolnoLin
                 // To increase the maximum acceptable length for string content
                 jss.MaxJsonLength = Int32.MaxValue;
 
-                var progInfoRow = jss.Deserialize<object>(sPIJson);
+                var progInfoRow = jss.DeserializeObject(sPIJson);
                 if (progInfoRow == null)
                     throw new Exception("GarneliaJsonParse::ParseProgramInformation()::Invalid JSON file.");
 
@@ -834,7 +834,7 @@ namespace SolnoLin
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
 
-                var oObject_X = oSerializer.Deserialize<object>(sGaljson);
+                var oObject_X = oSerializer.DeserializeObject(sGaljson);
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::GalleryInformation()::Invalid JSON file.");
                 // The list is new and empty here, so the clearing block below never runs.
