@@ -78,6 +78,7 @@ namespace SolnoLin
                 rovidata.Genurl = Constants.CONST_GENERURL;
                 rovidata.todayurl = Constants.CONST_TODAYURL;
                 rovidata.galleryurl = Constants.CONST_GALLERYURL;
+                rovidata.HendendCountry = Constants.CONST_HEDENDCOUNTRYURL;
                
                 Logs.WriteDebugLog("ServerAccess::LoadGarneliaConfig::Ends", DebugLogType.Service);
                 
@@ -607,6 +608,7 @@ namespace SolnoLin
                     {
                         Logs.WriteDebugLog("GarneliaJsonParser::getheadend_country::" + EXEPath + "\\headend_country.json", DebugLogType.Service);
                     }
+                    GarneliaJsonParser.Headend_country_JSON(this.response);
                 }
             }
             catch (WebException)

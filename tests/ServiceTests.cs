@@ -70,5 +70,19 @@ namespace SolnoLin.Tests
 
             Assert.Equal("Invalid Country", Assert.Throws<Exception>(() => access.getHeadend("zz", "10001")).Message);
         }
+
+        [Fact]
+        public void GetheadendCountry_FillsEveryHeadendOfTheCountry()
+        {
+            StandIn.SignedIn().getheadend_country("ca");
+
+            Headend_Country headend = Assert.Single(JSonParserCollection.listHeadend_Country);
+            Assert.Equal("M300", headend.ChannelID);
+            Assert.Equal("Maple Cable", headend.ChannelName);
+            Assert.Equal("cable", headend.ServiceType);
+            Assert.Equal("HE300", headend.HeadendID);
+            Assert.Equal("N", headend.Head_dtv);
+            Assert.Equal("Toronto", headend.City);
+        }
     }
 }
