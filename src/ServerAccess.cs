@@ -545,6 +545,20 @@ namespace SolnoLin
 
         public void Decompress(FileInfo fi)
         {
+            try
+            {
+                using (ZipArchive archive = ZipFile.OpenRead(fi.FullName))
+                {
+                    foreach (ZipArchiveEntry entry in archive.Entries)
+                    {
+                        entry.ExtractToFile(fi.DirectoryName + "\\" + entry.FullName, true);
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                throw new System.Exception(ex.Message);
+            }
         }
 
         /// <summary>
