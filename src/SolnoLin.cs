@@ -596,7 +596,8 @@ namespace SolnoLin
 
         /// <summary>
         /// Returns the lineup read from FileLocationPath; Channel1 entries whose id also appears in
-        /// compareChannelLineUp are replaced in place by copies of the stored channel.
+        /// compareChannelLineUp are replaced in place by copies of the stored channel that carry
+        /// the programmes of compareChannelLineUp's channel.
         /// </summary>
         public static channel_lineup CompareDeserializeData(string xmlFileName, channel_lineup compareChannelLineUp)
         {
@@ -659,7 +660,7 @@ namespace SolnoLin
                                                         channelData.channel_name = prevChannelItem.channel_name;
                                                         channelData.channel_number = prevChannelItem.channel_number;
                                                         channelData.id = prevChannelItem.id;
-                                                        foreach (program prgDetail in prevChannelItem.Program)
+                                                        foreach (program prgDetail in compChannelData.Program)
                                                         {
                                                             program prg = new program();
                                                             prg.title = prgDetail.title;
