@@ -89,15 +89,15 @@ namespace SolnoLin
             if (System.Object.ReferenceEquals(x, null) ||
                 System.Object.ReferenceEquals(y, null))
                 return false;
-            // Equality here ignores ProgramId while GetHashCode below hashes it, so equal channel
-            // rows with different programs can hash apart and a hash-based Distinct may keep both.
+            // Equality here ignores ProgramId, so GetHashCode below hashes ChannelId, which equal
+            // channel rows share, and a hash-based Distinct keeps one row per channel.
             return x.channelName == y.channelName && x.ChannelId == y.ChannelId;
                  
         }
         public int GetHashCode(EPGGridRow user)
         {
             if (System.Object.ReferenceEquals(user, null)) return 0;
-            return user.ProgramId == null ? 0 : user.ProgramId.GetHashCode();
+            return user.ChannelId == null ? 0 : user.ChannelId.GetHashCode();
         }
     }
     /// <summary>
@@ -119,7 +119,7 @@ namespace SolnoLin
         public int GetHashCode(EPGGridRow user)
         {
             if (System.Object.ReferenceEquals(user, null)) return 0;
-            return user.ProgramId == null ? 0 : user.ProgramId.GetHashCode();
+            return user.ChannelId == null ? 0 : user.ChannelId.GetHashCode();
         }
     }
 }

@@ -54,5 +54,14 @@ namespace SolnoLin.Tests
             Assert.Equal(expected.ToString("HH.mm"), rows[1].ProgramTime);
             Assert.Equal(expected.ToShortDateString(), rows[1].ProgramDate);
         }
+        [Fact]
+        public void Comparers_DistinctGivesOneRowPerChannelButKeepsEachProgramme()
+        {
+            var rows = SolnoLin.GetEPGDataTableFromXMLExt(WriteGuide());
+
+            Assert.Equal("P1", Assert.Single(rows.Distinct(new ChannelComparer())).ProgramId);
+            Assert.Equal("P1", Assert.Single(rows.Distinct(new ChannelComparerSecond())).ProgramId);
+            Assert.Equal(new[] { "P1", "P2" }, rows.Distinct(new UserComparer()).Select(r => r.ProgramId));
+        }
     }
 }
