@@ -191,8 +191,12 @@ namespace SolnoLin
 
                             // Program lists are matched to the channel by the source of their
                             // first item; a list that shares that source from the second item on
-                            // never matches.
-                            if (yLst[x].source == yLstInfo[0].source)
+                            // never matches. Empty program lists are skipped, so [0] cannot throw.
+                            if (yLstInfo.Count == 0)
+                            {
+
+                            }
+                            else if (yLst[x].source == yLstInfo[0].source)
                             {
                                 foreach (var prog_info in yLstInfo)
                                 {

@@ -11,13 +11,13 @@ namespace SolnoLin.Tests
         private static readonly string Folder = AppDomain.CurrentDomain.BaseDirectory;
 
         /// <summary>
-        /// Signs in to the stand-in and loads headend HE100's channels and today's programmes.
+        /// Signs in to the stand-in and loads a headend's channels and today's programmes (HE100 unless named).
         /// </summary>
-        public static ServerAccess LoadLineup()
+        public static ServerAccess LoadLineup(string country = "us", string headEndId = "HE100")
         {
             ServerAccess access = StandIn.SignedIn();
-            GarneliaSession.Country = "us";
-            GarneliaSession.HeadEndId = "HE100";
+            GarneliaSession.Country = country;
+            GarneliaSession.HeadEndId = headEndId;
             GarneliaSession.DeviceType = "Y";
             GarneliaSession.FileLocationPath = Path.Combine(Folder, "guide-out");
             Directory.CreateDirectory(GarneliaSession.FileLocationPath);
@@ -72,6 +72,22 @@ namespace SolnoLin.Tests
             Assert.Equal("64QAM", channels[0].modulation);
             Assert.Equal(new[] { "Morning News", "Weather" }, final.Program_data[0].Channel1[0].Program.Select(p => p.title));
             Assert.False(File.Exists(Path.Combine(Folder, Constants.MANUAL_UPDATE)));
+        }
+
+        [Fact]
+        public void SaveEPGXmlFile_WritesAChannelWithNoProgrammesTodayBesideTheOthers()
+        {
+            // S302 is off air today: its list in today's file is empty.
+            LoadLineup("ca", "HE300").SaveEPGXmlFile();
+
+            foreach (string path in new[] { Path.Combine(Folder, Constants.TEMP_EPG_XML_FILENAME), Path.Combine(GarneliaSession.FileLocationPath, Constants.EPG_XML_FILENAME) })
+            {
+                channel_lineup lineup = ReadLineup(path);
+                Assert.Equal(new[] { "S301", "S302" }, lineup.RoomType[0].Channel.Select(c => c.id));
+                Assert.Equal(new[] { "S301", "S302" }, lineup.Program_data[0].Channel1.Select(c => c.id));
+                Assert.Equal(new[] { "Hockey Night" }, lineup.Program_data[0].Channel1[0].Program.Select(p => p.title));
+                Assert.Empty(lineup.Program_data[0].Channel1[1].Program);
+            }
         }
 
         [Fact]
