@@ -635,10 +635,10 @@ namespace SolnoLin
                             {
                                 if (pgData1.Channel1 != null)
                                 {
-                                    // First throws InvalidOperationException when a room-type
-                                    // channel is missing from any program_data block with
-                                    // channels.
-                                    channel prevChannelItem = pgData1.Channel1.First(d => d.id == channelItemDefault.id);
+                                    // A program_data block that lacks the room-type channel is
+                                    // skipped for it.
+                                    channel prevChannelItem = pgData1.Channel1.FirstOrDefault(d => d.id == channelItemDefault.id);
+                                    if (prevChannelItem != null)
                                     {
                                         List<program_data> compProgramDataList = compareChannelLineUp.Program_data;
                                         foreach (program_data pdata in compProgramDataList)
