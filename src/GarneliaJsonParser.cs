@@ -338,6 +338,12 @@ namespace SolnoLin
                 IDictionary<string, object> oObjRe;
                 IDictionary<string, object> oObjV1;
                
+                // Both lists are created once, so the genres of every top-level entry are kept.
+                JSonParserCollection.listGenerInfo = new List<GenerInfo>();
+                JSonParserCollection.lstRep_Gener = new List<rep_GenerInfo>();
+
+                JSonParserCollection.listGenerInfo.Clear();
+                JSonParserCollection.lstRep_Gener.Clear();
 
                 foreach (var inJson in oObjectRow)
                 {
@@ -348,14 +354,6 @@ namespace SolnoLin
                     if (oObj_Genre == null)
                         throw new Exception("GarneliaJsonParse::GenerLog_JSON()::Invalid object obj_gen.");
 
-                    // Both lists are recreated for each top-level entry, so only the last entry's
-                    // genres survive when the reply holds more than one.
-                    JSonParserCollection.listGenerInfo = new List<GenerInfo>();
-                    JSonParserCollection.lstRep_Gener = new List<rep_GenerInfo>();
-
-                    JSonParserCollection.listGenerInfo.Clear();
-                    JSonParserCollection.lstRep_Gener.Clear();
-                           
 
                     #region for genre
                     foreach (var inObj_Gener in (oObj_Genre as object[]))
@@ -569,9 +567,7 @@ namespace SolnoLin
             try
             {
                 Logs.WriteDebugLog("GarneliaJsonParser::Aunthenticat_JSON::Starts", DebugLogType.Service);
-                // A single Authenticate instance is reused for every top-level entry. With several
-                // entries, the list holds the same object several times, each showing the last
-                // values written.
+                // Each top-level entry gets its own Authenticate instance in the loop below.
                 Authenticate oAuth = new Authenticate();
                 string sJson;
 
@@ -635,6 +631,7 @@ namespace SolnoLin
                         if (oSession["id"] == null || oSession["user"] == null)
                             throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object obj1[id] obj1[user] . ");
 
+                        oAuth = new Authenticate();
                         oAuth.strSessionID = Convert.ToString(oSession["id"]);
                         oObjUser = oSession["user"];
                         oObjV2 = (IDictionary<string, object>)oObjUser;
