@@ -503,6 +503,7 @@ namespace SolnoLin
                 myProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 myProcess.Start();
                 myProcess.WaitForExit();
+                myProcess.Dispose();
                 Logs.WriteDebugLog("ServerAccess::DownloadData::Ends", DebugLogType.Service);
             }
             catch (WebException)

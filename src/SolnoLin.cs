@@ -105,7 +105,10 @@ namespace SolnoLin
                 }
 
                 //If Registry key IsFoundThen Get Key Value
-                return (string)key.GetValue(KeyName);
+                using (key)
+                {
+                    return (string)key.GetValue(KeyName);
+                }
             }
             catch
             {
@@ -123,8 +126,7 @@ namespace SolnoLin
         /// </param>
         public static void WritetoRegistry(string strPath)
         {
-            // Errors are caught and dropped, so a failed write leaves the old registry value with
-            // no sign of failure.
+            // A failed write throws, and the old registry value stays.
             try
             {
                 string sXMLPath = strPath;
@@ -154,7 +156,7 @@ namespace SolnoLin
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                throw new Exception(ex.Message);
             }
         }
 
@@ -333,11 +335,13 @@ namespace SolnoLin
             DataTable dtEPGData = new DataTable();
 
             XmlSerializer serializer = new XmlSerializer(typeof(channel_lineup));
-            // FileShare.ReadWrite allows reading while another process is still writing the file;
-            // the stream is not closed if deserializing throws.
-            FileStream fs = new FileStream(epgXMLPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            channel_lineup cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
-            fs.Close();
+            // FileShare.ReadWrite allows reading while another process is still writing the file.
+            channel_lineup cLineup;
+            using (FileStream fs = new FileStream(epgXMLPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
+                fs.Close();
+            }
 
             if (cLineup != null &&
                 cLineup.RoomType != null &&
@@ -394,9 +398,12 @@ namespace SolnoLin
             List<EPGGridRow> dtEPGData = new List<EPGGridRow>();
 
             XmlSerializer serializer = new XmlSerializer(typeof(channel_lineup));
-            FileStream fs = new FileStream(epgXMLPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            channel_lineup cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
-            fs.Close();
+            channel_lineup cLineup;
+            using (FileStream fs = new FileStream(epgXMLPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
+                fs.Close();
+            }
 
             if (cLineup != null &&
                 cLineup.RoomType != null &&
@@ -514,9 +521,11 @@ namespace SolnoLin
             string xmlPath = AppDomain.CurrentDomain.BaseDirectory + "\\" + xmlFileName;
 
             XmlSerializer serializer = new XmlSerializer(typeof(channel_lineup));
-            FileStream fs = new FileStream(xmlPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
-            fs.Close();
+            using (FileStream fs = new FileStream(xmlPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
+                fs.Close();
+            }
             #region "For Getting Gallery List"
             // Both lists are replaced before parsing starts, so a file that fails to parse throws
             // earlier and leaves the previous lists in place.
@@ -607,9 +616,11 @@ namespace SolnoLin
             string xmlPath = GarneliaSession.FileLocationPath + "\\" + xmlFileName;
 
             XmlSerializer serializer = new XmlSerializer(typeof(channel_lineup));
-            FileStream fs = new FileStream(xmlPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
-            fs.Close();
+            using (FileStream fs = new FileStream(xmlPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                cLineup = (channel_lineup)serializer.Deserialize(XmlReader.Create(fs, GetSafeXmlReaderSettings()));
+                fs.Close();
+            }
 
             channel_lineup newChannelLineup = new channel_lineup();
 

@@ -307,12 +307,13 @@ namespace SolnoLin
                 type_map tpt = new type_map();
                 channel ch = null;
                 channel chMain = null;
-                // Unlike the automatic list, an empty inner list is not skipped here and throws on
-                // [x], which ends up wrapped as an invalid JSON failure.
+                // As in the automatic list, an empty inner list is skipped with no channel added.
                 foreach (List<GalleryInfo> yLst in JSonParserCollection.list_GalleryInfoManual)
                 {
                     if (yLst == null)
                         throw new Exception("Invalid object y.");
+                    if (yLst.Count == 0)
+                        continue;
                     ch = null;
                     chMain = null;
                     chMain = new channel();
@@ -417,10 +418,12 @@ namespace SolnoLin
 
                 // Writes to the session location path; StreamWriter creates or overwrites the
                 // file, and a null or empty path throws.
-                System.IO.StreamWriter file = new System.IO.StreamWriter(GarneliaSession.FileLocationPath + @"\" + Constants.EPG_XML_FILENAME);
-                writer.Serialize(file, channeldata);
-                file.Close();
-                file.Dispose();
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(GarneliaSession.FileLocationPath + @"\" + Constants.EPG_XML_FILENAME))
+                {
+                    writer.Serialize(file, channeldata);
+                    file.Close();
+                    file.Dispose();
+                }
                 // Creating the marker after a successful write makes later fill_channelmap and
                 // fill_channelmapService runs merge instead of overwriting.
                 if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"\" + Constants.MANUAL_UPDATE))
@@ -432,9 +435,7 @@ namespace SolnoLin
             }
              catch (Exception e)
             {
-                // Errors are only printed to the console and not rethrown, so callers carry on as
-                // if the write succeeded; an exception from Serialize leaves the file open.
-                Console.WriteLine(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
             }
             finally
             {
@@ -456,15 +457,17 @@ namespace SolnoLin
             {
                 System.Xml.Serialization.XmlSerializer writer = new System.Xml.Serialization.XmlSerializer(typeof(channel_lineup));
 
-                System.IO.StreamWriter file = new System.IO.StreamWriter(GarneliaSession.FileLocationPath + @"\" + Constants.EPG_XML_FILENAME);
-                writer.Serialize(file, channeldata);
-                file.Close();
-                file.Dispose();
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(GarneliaSession.FileLocationPath + @"\" + Constants.EPG_XML_FILENAME))
+                {
+                    writer.Serialize(file, channeldata);
+                    file.Close();
+                    file.Dispose();
+                }
                 Logs.WriteDebugLog("WriteChannelXML::writeHeadendtoXml::ENDS", DebugLogType.Service);
             }
             catch (Exception e)
             {
-                Console.WriteLine(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
             }
             finally
             {
@@ -487,15 +490,17 @@ namespace SolnoLin
 
                 // The temporary XML always goes to the application base directory, whatever the
                 // session path is.
-                System.IO.StreamWriter file = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + @"\" + Constants.TEMP_EPG_XML_FILENAME);
-                writer.Serialize(file, channeldata);
-                file.Close();
-                file.Dispose();
+                using (System.IO.StreamWriter file = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + @"\" + Constants.TEMP_EPG_XML_FILENAME))
+                {
+                    writer.Serialize(file, channeldata);
+                    file.Close();
+                    file.Dispose();
+                }
                 Logs.WriteDebugLog("WriteChannelXML::writeHeadendtoTEMPXml::ENDS", DebugLogType.Service);
             }
              catch (Exception e)
             {
-                Console.WriteLine(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
             }
             finally
             {
