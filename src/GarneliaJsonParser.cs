@@ -19,21 +19,18 @@ namespace SolnoLin
    internal class GarneliaJsonParser
     {
         /// <summary>
-        /// Despite its name, sPath holds the JSON text itself, not a file path. The top level is an
-        /// object whose values are each objects holding an "mso" array.
+        /// sJson is the reply's JSON text. The top level is an object whose values are each objects
+        /// holding an "mso" array.
         /// </summary>
-        public static List<Headend> HeadendLog_JSON(string sPath)
+        public static List<Headend> HeadendLog_JSON(string sJson)
         {
             try
             {
                 Logs.WriteDebugLog("GarneliaJsonParser::HeadendLog_JSON::Starts", DebugLogType.Service);
                 
-                string sJsonHeadend;
                 // The shared list is replaced before parsing starts, so if parsing throws partway
                 // through, callers see a partly filled list rather than the previous one.
                 JSonParserCollection.listHeadend = new List<Headend>();
-
-                sJsonHeadend = sPath;
 
                 var oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                 // To increase the maximum acceptable length for string content
@@ -41,7 +38,7 @@ namespace SolnoLin
 
                 // DeserializeObject gives nested Dictionary<string, object> for JSON objects and
                 // object[] for JSON arrays, and every cast below relies on that shape.
-                var oObject_X = oSerializer.DeserializeObject(sJsonHeadend);
+                var oObject_X = oSerializer.DeserializeObject(sJson);
 
 ///***********************  oObjectRow ***********************************
 
@@ -63,7 +60,6 @@ namespace SolnoLin
                 IDictionary<string, object> oObjHeadEnd;
                 object oObjHeaden;
                 IDictionary<string, object> oObjHead;
-                string sValue;
                 object oObjDevice;
                 IDictionary<string, object> oObjDevice1;
                 string sDevType;
@@ -130,7 +126,6 @@ namespace SolnoLin
 
                         oObjHeaden = oObjHeadEnd["headend"];
                         oObjHead = (IDictionary<string, object>)oObjHeaden;
-                        sValue = string.Empty;
                         if (oObjHead["id"] == null)
                             throw new Exception("GarneliaJsonParse::HeadendLog_JSON()::Invalid object id.");
                         if (oObjHead["dtv"] == null)
@@ -195,17 +190,14 @@ namespace SolnoLin
         }
 
         /// <summary>
-        /// sPath is the JSON text. Only entries with both a non-empty url and a non-empty filename
-        /// reach todaydata, while missing or null keys throw.
+        /// sJson is the reply's JSON text. Only entries with both a non-empty url and a non-empty
+        /// filename reach todaydata, while missing or null keys throw.
         /// </summary>
-        public static void Today_JSON(string sPath)
+        public static void Today_JSON(string sJson)
         {
             try
             {
                 Logs.WriteDebugLog("GarneliaJsonParser::Today_JSON::Starts", DebugLogType.Service);
-                string sJson;
-
-                sJson = sPath;
 
                 var oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
 
@@ -230,7 +222,6 @@ namespace SolnoLin
                 IDictionary<string, object> oObjError;
                 object oObjV1;
                 TodayData oReadtoday;
-                int iCountLocVod = 0;
                 IDictionary<string, object> oObjT;
 
 
@@ -258,7 +249,6 @@ namespace SolnoLin
                     oObjV1 = oObjRow["SLIVE_url"];
 
                    /************************ SLIVE_url [ START ] **************************/
-                    iCountLocVod = 0;
                     #region
                       foreach (var oObjList_dtDelivery_List in (oObjV1 as object[]))
                            {
@@ -295,16 +285,15 @@ namespace SolnoLin
         }
 
         /// <summary>
-        /// sPath is the JSON text. Each top-level entry must hold "genre" and "rep_genre" arrays.
+        /// sJson is the reply's JSON text. Each top-level entry must hold "genre" and "rep_genre"
+        /// arrays.
         /// </summary>
-        public static void GenerLog_JSON(string sPath)
+        public static void GenerLog_JSON(string sJson)
         {
             try
             {
                 Logs.WriteDebugLog("GarneliaJsonParser::GenerLog_JSON::Starts", DebugLogType.Service);
 
-                string sJson;
-                sJson = sPath;
                 var oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                 
                 // To increase the maximum acceptable length for string content
@@ -313,11 +302,6 @@ namespace SolnoLin
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::GenerLog_JSON()::Invalid object x.");
 
-                string idd = string.Empty;
-                string idd_Code = string.Empty;
-                string idd_Logs = string.Empty;
-                string id_ = string.Empty;
-                string rep_id_ = string.Empty;
 ///***********************  oObjectRow ***********************************
 
                 var oObjectRow = (IDictionary<string, object>)oObject_X;
@@ -330,10 +314,7 @@ namespace SolnoLin
                 object oObj_Genre;
                 GenerInfo oGenerinfo;                
                 rep_GenerInfo oRep_Genre;
-                string sValue;
-                int iCount;
                 IDictionary<string, object> oObjGenre;
-                IDictionary<string, object> oObjG_Rep;
                 object oObjecRep;
                 IDictionary<string, object> oObjRe;
                 IDictionary<string, object> oObjV1;
@@ -341,9 +322,6 @@ namespace SolnoLin
                 // Both lists are created once, so the genres of every top-level entry are kept.
                 JSonParserCollection.listGenerInfo = new List<GenerInfo>();
                 JSonParserCollection.lstRep_Gener = new List<rep_GenerInfo>();
-
-                JSonParserCollection.listGenerInfo.Clear();
-                JSonParserCollection.lstRep_Gener.Clear();
 
                 foreach (var inJson in oObjectRow)
                 {
@@ -359,8 +337,6 @@ namespace SolnoLin
                     foreach (var inObj_Gener in (oObj_Genre as object[]))
                     {
                         oGenerinfo = new GenerInfo();
-                        sValue = string.Empty;
-                        iCount = 0;
                         oObjGenre = (IDictionary<string, object>)inObj_Gener;
                         if (oObjGenre == null)
                             throw new Exception("GarneliaJsonParse::GenerLog_JSON()::Invalid object v1.");
@@ -381,14 +357,10 @@ namespace SolnoLin
                     #endregion
 
                     #region for rep_genre
-                       // This reads the same entry object as oObjJson, just re-cast, for the
-                       // rep_genre array.
-                       oObjG_Rep = (IDictionary<string, object>)inJson.Value;
-
-                       if (oObjG_Rep["rep_genre"] == null)
+                       if (oObjJson["rep_genre"] == null)
                            throw new Exception("GarneliaJsonParse::GenerLog_JSON()::Invalid object rep_gen.");
 
-                       oObjecRep = oObjG_Rep["rep_genre"];
+                       oObjecRep = oObjJson["rep_genre"];
 
                     foreach (var inObj_vod in (oObjecRep as object[]))
                     {
@@ -426,19 +398,14 @@ namespace SolnoLin
         }
 
         /// <summary>
-        /// sPath is the JSON text. Each "mso" item becomes one Headend_Country, with the nested
-        /// headend's id, dtv and city copied onto it.
+        /// sJson is the reply's JSON text. Each "mso" item becomes one Headend_Country, with the
+        /// nested headend's id, dtv and city copied onto it.
         /// </summary>
-        public static void Headend_country_JSON(string sPath)
+        public static void Headend_country_JSON(string sJson)
         {
             try
             {
                 Logs.WriteDebugLog("GarneliaJsonParser::Headend_country_JSON::Starts", DebugLogType.Service);
-                string sJson;
-
-
-
-                sJson = sPath;
 
                 var oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                 // To increase the maximum acceptable length for string content
@@ -448,7 +415,6 @@ namespace SolnoLin
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::Headend_country_JSON()::Invalid object x.");
                 JSonParserCollection.listHeadend_Country = new List<Headend_Country>();
-                JSonParserCollection.listHeadend_Country.Clear();
 
  ///***********************  oObjectRow ***********************************
 
@@ -559,26 +525,23 @@ namespace SolnoLin
         }
 
         /// <summary>
-        /// sPath is the JSON text. Each top-level entry supplies a session with id, user.id,
-        /// seedkey and expired.
+        /// sJson is the reply's JSON text. Each top-level entry supplies a session with id,
+        /// user.id, seedkey and expired.
         /// </summary>
-        public static void Aunthenticat_JSON(string sPath)
+        public static void Authenticate_JSON(string sJson)
         {
             try
             {
-                Logs.WriteDebugLog("GarneliaJsonParser::Aunthenticat_JSON::Starts", DebugLogType.Service);
+                Logs.WriteDebugLog("GarneliaJsonParser::Authenticate_JSON::Starts", DebugLogType.Service);
                 // Each top-level entry gets its own Authenticate instance in the loop below.
                 Authenticate oAuth = new Authenticate();
-                string sJson;
-
-                sJson = sPath;
                 var oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
 
                 var oObject_X = oSerializer.DeserializeObject(sJson);
                 if (oObject_X == null)
-                    throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object x. ");
+                    throw new Exception("GarneliaJsonParse::Authenticate_JSON()::Invalid object x. ");
                 
                 oAuth.strSessionID = string.Empty;
                 oAuth.strUserID = string.Empty;
@@ -590,7 +553,7 @@ namespace SolnoLin
 
                 var oObjectRow = (IDictionary<string, object>)oObject_X;
                 if (oObjectRow == null)
-                    throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object s. ");
+                    throw new Exception("GarneliaJsonParse::Authenticate_JSON()::Invalid object s. ");
 
 /*******************************************************************************/
 
@@ -606,7 +569,7 @@ namespace SolnoLin
                     {
                         oObjRow = (IDictionary<string, object>)inAuth.Value;
                         if (oObjRow == null)
-                            throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object IDictionary<string, object> channel. ");
+                            throw new Exception("GarneliaJsonParse::Authenticate_JSON()::Invalid object IDictionary<string, object> channel. ");
 
 //// ********** Error and Status check from REST call [ Start ] **********
                         if (null != oObjRow)
@@ -623,13 +586,13 @@ namespace SolnoLin
 //// ********** Error and Status check from REST call [ END ] **********
 
                         if (oObjRow["session"] == null)
-                            throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object 'session' . ");
+                            throw new Exception("GarneliaJsonParse::Authenticate_JSON()::Invalid object 'session' . ");
 
                         // The "as" cast yields null when "session" is not a Dictionary, and the
                         // indexer then throws a NullReferenceException.
                         oSession = oObjRow["session"] as Dictionary<string, object>;
                         if (oSession["id"] == null || oSession["user"] == null)
-                            throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object obj1[id] obj1[user] . ");
+                            throw new Exception("GarneliaJsonParse::Authenticate_JSON()::Invalid object obj1[id] obj1[user] . ");
 
                         oAuth = new Authenticate();
                         oAuth.strSessionID = Convert.ToString(oSession["id"]);
@@ -638,7 +601,7 @@ namespace SolnoLin
                         // user.id is read without a null check, and a missing "id" key throws.
                         oAuth.strUserID = Convert.ToString(oObjV2["id"]);
                         if (oSession["seedkey"] == null || oSession["expired"] == null)
-                            throw new Exception("GarneliaJsonParse::Aunthenticat_JSON()::Invalid object obj1[seedkey] obj1[expired] . ");
+                            throw new Exception("GarneliaJsonParse::Authenticate_JSON()::Invalid object obj1[seedkey] obj1[expired] . ");
 
                         oAuth.strSeedkey = Convert.ToString(oSession["seedkey"]);
                         oAuth.strExpired = Convert.ToString(oSession["expired"]);
@@ -653,12 +616,12 @@ namespace SolnoLin
             {
                 throw new Exception(ex.Message);
             }
-             Logs.WriteDebugLog("GarneliaJsonParser::Aunthenticat_JSON::Ends", DebugLogType.Service);
+             Logs.WriteDebugLog("GarneliaJsonParser::Authenticate_JSON::Ends", DebugLogType.Service);
         }
         
         /// <summary>
-        /// This is the only method here where sPath is a real file path. The file is read using the
-        /// system's default ANSI code page, not UTF-8.
+        /// sPath is the path of a programme file. The file is read using the system's default ANSI
+        /// code page, not UTF-8.
         /// </summary>
         public static void ParseProgramInformation(string sPath)
         {
@@ -738,7 +701,6 @@ namespace SolnoLin
                         // One inner list is built per channel, and each ProgramInfo in it repeats
                         // that channel's source and number.
                         oReadPrograms = new List<ProgramInfo>();
-                        oReadPrograms.Clear();
                         if (progInfo["content"] != null)
                             osource = progInfo["content"];
                         else
@@ -816,22 +778,20 @@ namespace SolnoLin
         }
 
         /// <summary>
-        /// sPath is the JSON text. Each channel becomes its own one-item list inside
+        /// sJson is the reply's JSON text. Each channel becomes its own one-item list inside
         /// list_GalleryInfo.
         /// </summary>
-        public static void GalleryInformation(string sPath)
+        public static void GalleryInformation(string sJson)
         {
             try
             {
                 Logs.WriteDebugLog("GarneliaJsonParser::GalleryInformation::Starts", DebugLogType.Service);
 
-                string sGaljson;
-                sGaljson = sPath;
                 var oSerializer = new System.Web.Script.Serialization.JavaScriptSerializer();
                 // To increase the maximum acceptable length for string content
                 oSerializer.MaxJsonLength = Int32.MaxValue;
 
-                var oObject_X = oSerializer.DeserializeObject(sGaljson);
+                var oObject_X = oSerializer.DeserializeObject(sJson);
                 if (oObject_X == null)
                     throw new Exception("GarneliaJsonParse::GalleryInformation()::Invalid JSON file.");
                 // The list is new and empty here, so the clearing block below never runs.
@@ -894,7 +854,6 @@ namespace SolnoLin
                             throw new Exception("GarneliaJsonParse::GalleryInformation()::Invalid JSON file.Couldn't able to read IDictionary<string, object> v1");
                         oReadchannel = new GalleryInfo();
                         oReadchannels = new List<GalleryInfo>();
-                        oReadchannels.Clear();
 
                            // As in ParseProgramInformation, ToString() cannot return null. A JSON
                            // null throws a NullReferenceException and a missing key throws
@@ -925,19 +884,19 @@ namespace SolnoLin
                         
                         // Empty number, major, minor and ptc values become "0", so later numeric
                         // use sees a digit. name, alias and source can stay empty.
-                        if (oReadchannel.major.ToString() == string.Empty)
+                        if (oReadchannel.major == string.Empty)
                         {
                              oReadchannel.major = "0";                            
                         }
-                        if (oReadchannel.number.ToString() == string.Empty)
+                        if (oReadchannel.number == string.Empty)
                         {
                             oReadchannel.number = "0";
                         }
-                        if (oReadchannel.minor.ToString() == string.Empty)
+                        if (oReadchannel.minor == string.Empty)
                         {
                             oReadchannel.minor = "0";
                         }
-                        if (oReadchannel.ptc.ToString() == string.Empty)
+                        if (oReadchannel.ptc == string.Empty)
                         {
                             oReadchannel.ptc = "0";
                         }

@@ -45,12 +45,10 @@ namespace SolnoLin
             getPathLocation(ref EXEPath);
         }
 
-        private static System.Net.Security.RemoteCertificateValidationCallback ValidationCallback;
-      
         public static void BypassCertificateError()
         {
             ServicePointManager.ServerCertificateValidationCallback += delegate(
-            Object sender1, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+            Object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
             {
                 return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
             };
@@ -135,7 +133,7 @@ namespace SolnoLin
                 }
                 else
                 {
-                    throw new System.Exception(ErrorDictionary.errorDescriptions[107].ToString());
+                    throw new System.Exception(ErrorDictionary.errorDescriptions[107]);
                 }
             }
             catch (WebException)
@@ -161,15 +159,15 @@ namespace SolnoLin
         /// <summary>
         /// This method used calculate TOKEN key.
         /// </summary>
-        /// <param name="jsonArray">The input json will be received from GARNELIA Authentication.</param>
-        private void calculateTOKEN(string jsonArray)
+        /// <param name="authJson">The input json will be received from GARNELIA Authentication.</param>
+        private void calculateTOKEN(string authJson)
         {
             string seedKey = null; string sessionID = null; string userId = null; 
 
             try
             {
                 Logs.WriteDebugLog("ServerAccess::calculateTOKEN::starts", DebugLogType.Service);
-                GarneliaJsonParser.Aunthenticat_JSON(jsonArray);
+                GarneliaJsonParser.Authenticate_JSON(authJson);
                 seedKey = JSonParserCollection.listAuthenticate[0].strSeedkey.ToString();
                 sessionID = JSonParserCollection.listAuthenticate[0].strSessionID.ToString();
                 userId = JSonParserCollection.listAuthenticate[0].strUserID.ToString();
@@ -352,17 +350,11 @@ namespace SolnoLin
                     StreamReader sr = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                     this.response = sr.ReadToEnd();
                    
-                    StreamWriter log = new StreamWriter(EXEPath + "\\Todaylog.json", false);
-                    try
+                    using (StreamWriter log = new StreamWriter(EXEPath + "\\Todaylog.json", false))
                     {
                         log.WriteLine(this.response);
                         log.Close();
                         log.Dispose();
-                    }
-                    finally
-                    {
-                        if (log != null)
-                            ((IDisposable)log).Dispose();
                     }
                    
                     response.Close();
@@ -415,17 +407,11 @@ namespace SolnoLin
                     StreamReader sr = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
                     this.response = sr.ReadToEnd();
                    
-                    StreamWriter log = new StreamWriter(EXEPath + "\\gallerylog.json", false);
-                    try
+                    using (StreamWriter log = new StreamWriter(EXEPath + "\\gallerylog.json", false))
                     {
                         log.WriteLine(this.response);
                         log.Close();
                         log.Dispose();
-                    }
-                    finally
-                    {
-                        if (log != null)
-                            ((IDisposable)log).Dispose();
                     }
                     response.Close();
                     if (File.Exists(EXEPath + "\\gallerylog.json"))
@@ -455,7 +441,6 @@ namespace SolnoLin
         {
             string FilePath = string.Empty;
             string sFileName = string.Empty;            
-            FilePath = string.Empty;
             try
             {
                 Logs.WriteDebugLog("ServerAccess::DownloadData::starts", DebugLogType.Service);
@@ -525,10 +510,9 @@ namespace SolnoLin
 
                 /* Get the path of the final json files. */
                 getPathLocation(ref FilePath);
-                string dirPath = FilePath;
 
                 /* Create the directory info */
-                DirectoryInfo dir = new DirectoryInfo(dirPath);
+                DirectoryInfo dir = new DirectoryInfo(FilePath);
 
                 /* Get the files in the directory and remove json files*/
                 foreach (FileInfo fi in dir.GetFiles("*.json"))
@@ -750,7 +734,6 @@ namespace SolnoLin
                 {
                     GalleryInfo info = new GalleryInfo();
                     List<GalleryInfo> info1 = new List<GalleryInfo>();
-                    info1.Clear();
                     info.source = collection[i].source;
                     info.number = collection[i].number.ToString();
                     info.name = collection[i].channelName;
@@ -819,9 +802,6 @@ namespace SolnoLin
         {
             string FilePath = string.Empty;
             string sFileName = string.Empty;
-            string StrUniqueId = string.Empty;
-            string strTimeOffset = string.Empty;
-            string StrAssetType = string.Empty;
             Logs.WriteDebugLog("ServerAccess::CallJSONChannelParser::Starts", DebugLogType.Service);
             try
             {
@@ -838,7 +818,6 @@ namespace SolnoLin
                 JSonParserCollection.list_ProgramInfo = new List<List<ProgramInfo>>();
                 for (int iLoopCounter = 0; iLoopCounter < iTodayCount; iLoopCounter++)
                 {
-                    string strUrl = JSonParserCollection.todaydata[iLoopCounter].Url;
                     sFileName = JSonParserCollection.todaydata[iLoopCounter].FileName;                    
                     if (!IsInsideFolder(FilePath, sFileName))
                     {
