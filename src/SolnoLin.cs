@@ -129,9 +129,8 @@ namespace SolnoLin
             // A failed write throws, and the old registry value stays.
             try
             {
-                string sXMLPath = strPath;
                 /// For Checking Xml file Path
-                if (File.Exists(sXMLPath))
+                if (File.Exists(strPath))
                 {
                     //Read OS Type And AssignSub Key AccordinglyFor Eg. For 64 Bit use SubKey and for 32 Bit Sub Key 
                     string strSubKey = string.Empty;
@@ -148,7 +147,7 @@ namespace SolnoLin
                     if (key != null)
                     {
                         //Set Value into ConfigPathRegistry
-                        key.SetValue("ConfigPath", sXMLPath, RegistryValueKind.String);
+                        key.SetValue(Constants.CONFIGPATH, strPath, RegistryValueKind.String);
                         //Close Registry
                         key.Close();
                     }
@@ -197,40 +196,39 @@ namespace SolnoLin
                     IEnumerable<XAttribute> attribs = element.Attributes();
                     foreach (XAttribute attributeVal in attribs)
                     {
-                        string strAtrrValue = attributeVal.Value.ToString();
                         switch (attributeVal.Name.ToString().ToUpper())
                         {
                             case "COUNTRY":
-                                GarneliaSession.Country = attributeVal.Value.ToString();
+                                GarneliaSession.Country = attributeVal.Value;
                                 break;
                             case "CITY":
-                                GarneliaSession.City = attributeVal.Value.ToString();
+                                GarneliaSession.City = attributeVal.Value;
                                 break;
                             case "ZIPCODE":
-                                GarneliaSession.ZipCode = attributeVal.Value.ToString();
+                                GarneliaSession.ZipCode = attributeVal.Value;
                                 break;
                             case "CATEGORY1":
-                                GarneliaSession.Category1 = attributeVal.Value.ToString();
+                                GarneliaSession.Category1 = attributeVal.Value;
                                 break;
                             // CATEGORY2 and HEADENDID both set HeadEndId; whichever is read later
                             // overwrites the other.
                             case "CATEGORY2":
-                                GarneliaSession.HeadEndId = attributeVal.Value.ToString();
+                                GarneliaSession.HeadEndId = attributeVal.Value;
                                 break;
                             case "CATEGORY3":
-                                GarneliaSession.DeviceType = attributeVal.Value.ToString();
+                                GarneliaSession.DeviceType = attributeVal.Value;
                                 break;
                             case "DATETIME":
-                                GarneliaSession.StartTime = attributeVal.Value.ToString();
+                                GarneliaSession.StartTime = attributeVal.Value;
                                 break;
                             case "INTERVAL":
-                                GarneliaSession.UpdateInterval = attributeVal.Value.ToString();
+                                GarneliaSession.UpdateInterval = attributeVal.Value;
                                 break;
                             case "PATH":
-                                GarneliaSession.FileLocationPath = attributeVal.Value.ToString();
+                                GarneliaSession.FileLocationPath = attributeVal.Value;
                                 break;
                             case "HEADENDID":
-                                GarneliaSession.HeadEndId = attributeVal.Value.ToString();
+                                GarneliaSession.HeadEndId = attributeVal.Value;
                                 break;
                             default:
                                 break;
@@ -280,15 +278,15 @@ namespace SolnoLin
                 else if ((starttimeForTimer < DateTime.Now) && (GarneliaSession.LastStartTime < DateTime.Now))
                 {
                     Logs.WriteDebugLog("SolnoLin::SolnoLin::SetTimerInterval starts IInd", DebugLogType.Service);
-                    DateTime currDateString = GarneliaSession.LastStartTime;
+                    DateTime previousStartTime = GarneliaSession.LastStartTime;
 
-                    if (currDateString == DateTime.MinValue)
+                    if (previousStartTime == DateTime.MinValue)
                     {
                         Logs.WriteDebugLog("SolnoLin::SolnoLin::SetTimerInterval starts IInd::Checking MinValue", DebugLogType.Service);
                         // On the first run LastStartTime is unset; starting the cycle 10 s from
                         // now gives the timer a defined base.
                         GarneliaSession.LastStartTime = DateTime.Now.AddSeconds(10);
-                        currDateString = GarneliaSession.LastStartTime;
+                        previousStartTime = GarneliaSession.LastStartTime;
                     }
 
                     // An interval containing "N" is treated as no repeat and thrown as an error.
@@ -303,9 +301,9 @@ namespace SolnoLin
 
                     // IsTimerChanged is set only when the interval actually differs, so an
                     // unchanged period does not restart the timer.
-                    if (GarneliaSession.TimerInterval != GarneliaSession.LastStartTime.Subtract(currDateString).TotalMilliseconds)
+                    if (GarneliaSession.TimerInterval != GarneliaSession.LastStartTime.Subtract(previousStartTime).TotalMilliseconds)
                     {
-                        GarneliaSession.TimerInterval = GarneliaSession.LastStartTime.Subtract(currDateString).TotalMilliseconds;
+                        GarneliaSession.TimerInterval = GarneliaSession.LastStartTime.Subtract(previousStartTime).TotalMilliseconds;
                         GarneliaSession.IsTimerChanged = true;
                     }
                 }
@@ -348,7 +346,6 @@ namespace SolnoLin
                 cLineup.Program_data != null)
             {
                 dtEPGData = GetGuideTableSchema();
-                List<roomtype> roomTypeList = cLineup.RoomType;
                 List<program_data> programDataList = cLineup.Program_data;
 
                 // Rows follow room-type order, then channel order, then program order; a channel
@@ -395,7 +392,7 @@ namespace SolnoLin
         {
             // Same walk as GetEPGDataTableFromXML, but it skips channels whose number is an empty
             // string and formats the time in a fixed way.
-            List<EPGGridRow> dtEPGData = new List<EPGGridRow>();
+            List<EPGGridRow> epgRows = new List<EPGGridRow>();
 
             XmlSerializer serializer = new XmlSerializer(typeof(channel_lineup));
             channel_lineup cLineup;
@@ -409,7 +406,6 @@ namespace SolnoLin
                 cLineup.RoomType != null &&
                 cLineup.Program_data != null)
             {
-                List<roomtype> roomTypeList = cLineup.RoomType;
                 List<program_data> programDataList = cLineup.Program_data;
 
                 foreach (roomtype rt in cLineup.RoomType)
@@ -433,20 +429,20 @@ namespace SolnoLin
                                             {
                                                 continue;
                                             }
-                                            EPGGridRow obEGRow = new EPGGridRow();
+                                            EPGGridRow gridRow = new EPGGridRow();
                                             DateTime dtPgTime = ConvertUnixEpochTime(Convert.ToInt64(prgDetail.start));
-                                            obEGRow.ChannelId = channelItemDefault.id;
-                                            obEGRow.channelName = channelItemDefault.channel_name;
-                                            obEGRow.channelNumber = channelItemDefault.channel_number;
-                                            obEGRow.ProgramId = prgDetail.id;
-                                            obEGRow.ProgramTitle = prgDetail.title;
+                                            gridRow.ChannelId = channelItemDefault.id;
+                                            gridRow.channelName = channelItemDefault.channel_name;
+                                            gridRow.channelNumber = channelItemDefault.channel_number;
+                                            gridRow.ProgramId = prgDetail.id;
+                                            gridRow.ProgramTitle = prgDetail.title;
                                             // Invariant "HH.mm" gives a 24-hour time with a dot,
                                             // for example 21.05, whatever the machine's culture.
-                                            obEGRow.ProgramTime = dtPgTime.ToString("HH.mm", CultureInfo.InvariantCulture);
-                                            obEGRow.ProgramDate = dtPgTime.ToShortDateString();
-                                            obEGRow.MinorNo = channelItemDefault.qam_minor;
+                                            gridRow.ProgramTime = dtPgTime.ToString("HH.mm", CultureInfo.InvariantCulture);
+                                            gridRow.ProgramDate = dtPgTime.ToShortDateString();
+                                            gridRow.MinorNo = channelItemDefault.qam_minor;
                                             
-                                            dtEPGData.Add(obEGRow);
+                                            epgRows.Add(gridRow);
                                             }
                                         }
                                     }
@@ -455,7 +451,7 @@ namespace SolnoLin
                         }
                     }
                 }
-            return dtEPGData;
+            return epgRows;
         }
 
         /// <summary>
@@ -478,12 +474,12 @@ namespace SolnoLin
         }
 
         /// <summary>
-        /// Despite the parameter name, the value is added as seconds: 3600 gives 01:00 UTC on 1
-        /// January 1970, then it is converted to local time.
+        /// The value is added as seconds: 3600 gives 01:00 UTC on 1 January 1970, then it is
+        /// converted to local time.
         /// </summary>
-        public static DateTime ConvertUnixEpochTime(long milliseconds)
+        public static DateTime ConvertUnixEpochTime(long seconds)
         {
-            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(milliseconds);
+            DateTime dateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(seconds);
             DateTime convertedDateTime = TimeZoneInfo.ConvertTime(dateTime, TimeZoneInfo.Local);
 
             return convertedDateTime;
@@ -536,7 +532,6 @@ namespace SolnoLin
             if (cLineup != null &&
                 cLineup.RoomType != null &&cLineup.Program_data != null)
             {
-                List<roomtype> roomTypeList = cLineup.RoomType;
                 List<program_data> programDataList = cLineup.Program_data;
                
                 foreach (roomtype rt in cLineup.RoomType)
@@ -547,7 +542,6 @@ namespace SolnoLin
                         {
                             GalleryInfo ginfo = new GalleryInfo();
                             List<GalleryInfo> list_GalleryInfo_nested = new List<GalleryInfo>();
-                            list_GalleryInfo_nested.Clear();
 
                             ginfo.source = channelItemDefault.id;
                             ginfo.number = channelItemDefault.channel_number;
@@ -569,7 +563,6 @@ namespace SolnoLin
                                     if (channelItemProg != null)
                                     {
                                         List<ProgramInfo> list_ProgramInfo_nested = new List<ProgramInfo>();
-                                        list_ProgramInfo_nested.Clear();
                                         foreach (program prgDetail in channelItemProg.Program)
                                         {
                                             if (channelItemDefault.channel_number == string.Empty)
@@ -628,7 +621,6 @@ namespace SolnoLin
             if (cLineup != null &&
                 cLineup.RoomType != null && cLineup.Program_data != null)
             {
-                List<roomtype> roomTypeList = cLineup.RoomType;
                 List<program_data> programDataList = cLineup.Program_data;
                 // The new lineup shares the lists of the loaded one, so the edits below change
                 // cLineup's lists as well.
@@ -641,14 +633,13 @@ namespace SolnoLin
                     {
                         foreach (channel channelItemDefault in rt.Channel)
                         {
-                            program_data pgData = new program_data();
-                            foreach (program_data pgData1 in programDataList)
+                            foreach (program_data pgData in programDataList)
                             {
-                                if (pgData1.Channel1 != null)
+                                if (pgData.Channel1 != null)
                                 {
                                     // A program_data block that lacks the room-type channel is
                                     // skipped for it.
-                                    channel prevChannelItem = pgData1.Channel1.FirstOrDefault(d => d.id == channelItemDefault.id);
+                                    channel prevChannelItem = pgData.Channel1.FirstOrDefault(d => d.id == channelItemDefault.id);
                                     if (prevChannelItem != null)
                                     {
                                         List<program_data> compProgramDataList = compareChannelLineUp.Program_data;
