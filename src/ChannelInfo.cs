@@ -17,9 +17,7 @@ namespace SolnoLin
         public event PropertyChangedEventHandler PropertyChanged;
         public ChannelInfo()
         {
-            // The new list is already empty, so Clear has no effect here; every instance starts
-            // with the same three modulation choices.
-            _ModulationList.Clear();
+            // Every instance starts with the same three modulation choices.
             _ModulationList.Add(new Modulation { Name = "64QAM" });
             _ModulationList.Add(new Modulation { Name = "256QAM" });
             _ModulationList.Add(new Modulation { Name = "8VSB" });

@@ -33,7 +33,7 @@ namespace SolnoLin
                 // non-empty message; with no file, AppendAllText creates it.
                 if (errorMsg != string.Empty && File.Exists(path))
                 {
-                    FileInfo fileInfo = new System.IO.FileInfo(path);
+                    FileInfo fileInfo = new FileInfo(path);
                     if (fileInfo.IsReadOnly == true)
                     {
                         fileInfo.IsReadOnly = false;
@@ -42,11 +42,10 @@ namespace SolnoLin
                 //Write the log file
                 File.AppendAllText(path, UpdateTimestamp(errorMsg));
             }
-            catch (System.Exception logEx)
+            catch (System.Exception)
             {
                 // Any logging error, such as a locked file or a null message, ends here and is
                 // dropped on purpose so the caller keeps running.
-                var errorMEssage = logEx.Message;
             }
         }
 
@@ -69,7 +68,7 @@ namespace SolnoLin
                 // nothing gets logged.
                 if (excep.Message != string.Empty && File.Exists(path))
                 {
-                    FileInfo fileInfo = new System.IO.FileInfo(path);
+                    FileInfo fileInfo = new FileInfo(path);
                     if (fileInfo.IsReadOnly == true)
                     {
                         fileInfo.IsReadOnly = false;
@@ -78,9 +77,8 @@ namespace SolnoLin
                 File.AppendAllText(path, UpdateTimestamp(excep));
 
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                var errorMEssage = ex.Message;
             }
         }
 
@@ -104,7 +102,7 @@ namespace SolnoLin
                 // later when its Message is read.
                 if ((errorMsg != string.Empty || excep.Message != string.Empty) && File.Exists(path))
                 {
-                    FileInfo fileInfo = new System.IO.FileInfo(path);
+                    FileInfo fileInfo = new FileInfo(path);
                     if (fileInfo.IsReadOnly == true)
                     {
                         fileInfo.IsReadOnly = false;
@@ -112,9 +110,8 @@ namespace SolnoLin
                 }
                 File.AppendAllText(path, UpdateTimestamp(errorMsg, excep));
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                var errorMEssage = ex.Message;
             }
         }
 
@@ -164,26 +161,25 @@ namespace SolnoLin
             // UpdateTimestamp(string).
             try
             {
-                string path1;
+                string path;
                 if (debugLogType == DebugLogType.Service)
-                    path1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.SERVICE_DEBUG_LOG_FILENAME);
+                    path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.SERVICE_DEBUG_LOG_FILENAME);
                 else
-                    path1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.UI_DEBUG_LOG_FILENAME);
+                    path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Constants.UI_DEBUG_LOG_FILENAME);
 
-                if (debugMsg != string.Empty && File.Exists(path1))
+                if (debugMsg != string.Empty && File.Exists(path))
                 {
-                    FileInfo fileInfo = new System.IO.FileInfo(path1);
+                    FileInfo fileInfo = new FileInfo(path);
                     if (fileInfo.IsReadOnly == true)
                     {
                         fileInfo.IsReadOnly = false;
                     }
                 }
                 //Write the log file
-                File.AppendAllText(path1, UpdateTimestamp(debugMsg));
+                File.AppendAllText(path, UpdateTimestamp(debugMsg));
             }
-            catch (System.Exception logEx)
+            catch (System.Exception)
             {
-                var errorMEssage = logEx.Message;
             }
         }
     }

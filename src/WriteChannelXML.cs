@@ -18,11 +18,10 @@ namespace SolnoLin
         public void fill_EPGchannelmap()
         {
             Logs.WriteDebugLog("WriteChannelXML::fill_EPGchannelmap::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_FILLEPGCHANNELMAP_NANE = "WriteChannelXML::fill_EPGchannelmap()::";
+            const string CONST_WRITESTREAM_FILLEPGCHANNELMAP_NAME = "WriteChannelXML::fill_EPGchannelmap()::";
             try
             {
-                channel_lineup objChannel_lineup = new channel_lineup();
-                objChannel_lineup = fill_channelMapCollection();
+                channel_lineup objChannel_lineup = fill_channelMapCollection();
                 // The temporary file goes to the application base directory, not the session
                 // location, and never touches the manual update marker.
                 writeHeadendtoTEMPXml(ref objChannel_lineup);
@@ -32,7 +31,7 @@ namespace SolnoLin
             {
                 // Every failure is wrapped with this method's prefix and the "Invalid JSON File."
                 // text, even when the cause was not the JSON.
-                throw new Exception(CONST_WRITESTREAM_FILLEPGCHANNELMAP_NANE + "\nInvalid JSON File.\n" + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_FILLEPGCHANNELMAP_NAME + "\nInvalid JSON File.\n" + e.ToString());
             }
 
 
@@ -44,11 +43,10 @@ namespace SolnoLin
         public void fill_channelmap()
         {
             Logs.WriteDebugLog("WriteChannelXML::fill_channelmap::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_FILLCHANNELMAP_NANE = "WriteChannelXML::fill_channelmap()::";
+            const string CONST_WRITESTREAM_FILLCHANNELMAP_NAME = "WriteChannelXML::fill_channelmap()::";
             try
             {
-                channel_lineup objChannel_lineup = new channel_lineup();
-                objChannel_lineup = fill_channelMapCollection();
+                channel_lineup objChannel_lineup = fill_channelMapCollection();
                 // When the marker is absent, the fresh lineup overwrites the XML file and no
                 // marker is created; when it is present, the manual edits are merged in first.
                 if(!File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"\" + Constants.MANUAL_UPDATE))
@@ -57,10 +55,9 @@ namespace SolnoLin
                 }
                 else
                 {
-                    channel_lineup objSourceChannelLineup = new channel_lineup();
                     // Merges the new lineup with the existing EPG XML file, and the merged result
                     // is what gets written.
-                    objSourceChannelLineup = SolnoLin.CompareDeserializeData(Constants.EPG_XML_FILENAME, objChannel_lineup);
+                    channel_lineup objSourceChannelLineup = SolnoLin.CompareDeserializeData(Constants.EPG_XML_FILENAME, objChannel_lineup);
                     // writeHeadendtoXml also creates the marker when it is missing, so once a
                     // manual path has run, later runs keep merging.
                     writeHeadendtoXml(ref objSourceChannelLineup);
@@ -70,7 +67,7 @@ namespace SolnoLin
             }
             catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NANE + "\nInvalid JSON File.\n" + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NAME + "\nInvalid JSON File.\n" + e.ToString());
             }
 
 
@@ -82,18 +79,17 @@ namespace SolnoLin
         public void fill_channelmapTempService()
         {
             Logs.WriteDebugLog("WriteChannelXML::fill_channelmapTempService::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_FILLCHANNELMAP_NANE = "WriteChannelXML::fill_channelmapTempService()::";
+            const string CONST_WRITESTREAM_FILLCHANNELMAP_NAME = "WriteChannelXML::fill_channelmapTempService()::";
             try
             {
-                channel_lineup objChannel_lineup = new channel_lineup();
-                objChannel_lineup = fill_channelMapCollection();
+                channel_lineup objChannel_lineup = fill_channelMapCollection();
 
                 writeHeadendtoTEMPXml(ref objChannel_lineup);
                 Logs.WriteDebugLog("WriteChannelXML::fill_channelmapTempService::ENDS", DebugLogType.Service);
             }
             catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NANE + "\nInvalid JSON File.\n" + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NAME + "\nInvalid JSON File.\n" + e.ToString());
             }
 
 
@@ -105,11 +101,10 @@ namespace SolnoLin
         public void fill_channelmapService()
         {
             Logs.WriteDebugLog("WriteChannelXML::fill_channelmapService::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_FILLCHANNELMAP_NANE = "WriteChannelXML::fill_channelmapService()::";
+            const string CONST_WRITESTREAM_FILLCHANNELMAP_NAME = "WriteChannelXML::fill_channelmapService()::";
             try
             {
-                channel_lineup objChannel_lineup = new channel_lineup();
-                objChannel_lineup = fill_channelMapCollection();
+                channel_lineup objChannel_lineup = fill_channelMapCollection();
 
                 // Same marker rule as fill_channelmap: without it the lineup is written straight,
                 // with it the file is merged first.
@@ -119,8 +114,7 @@ namespace SolnoLin
                 }
                 else
                 {
-                    channel_lineup objSourceChannelLineup = new channel_lineup();
-                    objSourceChannelLineup = SolnoLin.CompareDeserializeData(Constants.EPG_XML_FILENAME, objChannel_lineup);
+                    channel_lineup objSourceChannelLineup = SolnoLin.CompareDeserializeData(Constants.EPG_XML_FILENAME, objChannel_lineup);
                     writeHeadendtoXml(ref objSourceChannelLineup);
                 }
 
@@ -128,7 +122,7 @@ namespace SolnoLin
             }
             catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NANE + "\nInvalid JSON File.\n" + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NAME + "\nInvalid JSON File.\n" + e.ToString());
             }
 
 
@@ -141,7 +135,7 @@ namespace SolnoLin
         private channel_lineup fill_channelMapCollection()
         {
             Logs.WriteDebugLog("WriteChannelXML::fill_channelMapCollection::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_FILLCHANNEL_NANE = "WriteChannelXML::fill_channelMapCollection()::";
+            const string CONST_WRITESTREAM_FILLCHANNEL_NAME = "WriteChannelXML::fill_channelMapCollection()::";
             // Layout built here: one ServiceProvider, one roomtype holding the tuning channels,
             // and one program_data holding, for each channel, a channel object that carries its
             // programs.
@@ -177,8 +171,6 @@ namespace SolnoLin
                     }
                     else
                     {
-                        ch = null;
-                        chMain = null;
                         chMain = new channel();
                         // chMain carries only the id and the program list; the tuning details go
                         // on ch.
@@ -279,7 +271,7 @@ namespace SolnoLin
             }
             catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_FILLCHANNEL_NANE + "\nInvalid JSON File.\n" + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_FILLCHANNEL_NAME + "\nInvalid JSON File.\n" + e.ToString());
             }
             return collectn_ChannelMap;
         }
@@ -291,7 +283,7 @@ namespace SolnoLin
         public void fill_channelmapManual()
         {
             Logs.WriteDebugLog("WriteChannelXML::fill_channelmapManual::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_FILLCHANNELMAP_NANE = "WriteChannelXML::fill_channelmapManual()::";
+            const string CONST_WRITESTREAM_FILLCHANNELMAP_NAME = "WriteChannelXML::fill_channelmapManual()::";
             try
             {
                 channel_lineup collectn_ChannelMap = new channel_lineup();
@@ -314,8 +306,6 @@ namespace SolnoLin
                         throw new Exception("Invalid object y.");
                     if (yLst.Count == 0)
                         continue;
-                    ch = null;
-                    chMain = null;
                     chMain = new channel();
                     chMain.id = Convert.ToString(yLst[x].source);
 
@@ -400,7 +390,7 @@ namespace SolnoLin
             }
              catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NANE  + "\nInvalid JSON File.\n" + e.ToString());
+                throw new Exception(CONST_WRITESTREAM_FILLCHANNELMAP_NAME  + "\nInvalid JSON File.\n" + e.ToString());
             }
         }
         /// <summary>
@@ -411,7 +401,7 @@ namespace SolnoLin
         private void writeHeadendtoXml(ref channel_lineup channeldata)
         {
             Logs.WriteDebugLog("WriteChannelXML::writeHeadendtoXml::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE = "WriteChannelXML::writeHeadendtoXml()::";
+            const string CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NAME = "WriteChannelXML::writeHeadendtoXml()::";
             try
             {
                 System.Xml.Serialization.XmlSerializer writer = new System.Xml.Serialization.XmlSerializer(typeof(channel_lineup));
@@ -435,12 +425,7 @@ namespace SolnoLin
             }
              catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
-            }
-            finally
-            {
-
-
+                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NAME + e.ToString());
             }
         }
         /// <summary>
@@ -452,7 +437,7 @@ namespace SolnoLin
             // Logs under writeHeadendtoXml's name, so debug entries from this method and
             // writeHeadendtoXml read the same.
             Logs.WriteDebugLog("WriteChannelXML::writeHeadendtoXml::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE = "WriteChannelXML::writeHeadendtoXml()::";
+            const string CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NAME = "WriteChannelXML::writeHeadendtoXml()::";
             try
             {
                 System.Xml.Serialization.XmlSerializer writer = new System.Xml.Serialization.XmlSerializer(typeof(channel_lineup));
@@ -467,12 +452,7 @@ namespace SolnoLin
             }
             catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
-            }
-            finally
-            {
-
-
+                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NAME + e.ToString());
             }
         }
 
@@ -483,7 +463,7 @@ namespace SolnoLin
         private void writeHeadendtoTEMPXml(ref channel_lineup channeldata)
         {
             Logs.WriteDebugLog("WriteChannelXML::writeHeadendtoTEMPXml::STARTS", DebugLogType.Service);
-            const string CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE = "WriteChannelXML::writeHeadendtoTEMPXml()::";
+            const string CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NAME = "WriteChannelXML::writeHeadendtoTEMPXml()::";
             try
             {
                 System.Xml.Serialization.XmlSerializer writer = new System.Xml.Serialization.XmlSerializer(typeof(channel_lineup));
@@ -500,12 +480,7 @@ namespace SolnoLin
             }
              catch (Exception e)
             {
-                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NANE + e.ToString());
-            }
-            finally
-            {
-
-
+                throw new Exception(CONST_WRITESTREAM_WRITEHEADEND_EBROKER_NAME + e.ToString());
             }
         }
     }
